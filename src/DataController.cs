@@ -311,9 +311,7 @@ public class DataController : MonoSingleton<DataController>
 			{
 				item.Damper = Damp;
 				item.MaxEngineRPM = maxrpm;
-				// The minimum RPM comes from the truck's own _MinRMP value, not from the
-				// arguments.
-				item.MinEngineRpm = item._MinRMP;
+				item.MinEngineRpm = minrpm;
 				item.ShiftDuration = shiftduration;
 				item.ShiftUpRPm = shiftup;
 				item.FinalGear = finalgear;

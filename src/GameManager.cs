@@ -205,7 +205,7 @@ public class GameManager : MonoSingleton<GameManager>
                 Debug.Log(inv+" inv ");
                 int TruckId = item._TruckId;
 
-                if (inv == InventoryType.NIL)
+                if (inv == InventoryType.None)
                 {
                     _bool = true;
                 }
@@ -482,7 +482,7 @@ public class GameManager : MonoSingleton<GameManager>
     {
         Debug.Log(LevelID+"  tr id "+truckID);
         RaceclassMsg = string.Empty;
-        if (RaceCategory == TruckCategory.NIL)
+        if (RaceCategory == TruckCategory.any)
         {
             return true;
         }

@@ -134,9 +134,9 @@ public class GamePlayController : MonoSingleton<GamePlayController>
 
        
         // get the race details
-        if (MonoSingleton<GameManager>.Instance.gameType == GameCategory.Race)
+        if (MonoSingleton<GameManager>.Instance.gameType == GameCategory.Normal)
         {
-            // Only Race fills rsc and only Career fills crd; Unload reads them for those modes
+            // Only Normal fills rsc and only Career fills crd; Unload reads them for those modes
             // alone.
             rsc = MonoSingleton<DataController>.Instance.GetRaceDetails(MonoSingleton<GameManager>.Instance.LevelID);
         }
@@ -608,7 +608,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
         if (succes)
         {
             // if the game ends in normal game mode , give the currency and xp points
-            if (MonoSingleton<GameManager>.Instance.gameType == GameCategory.Race)
+            if (MonoSingleton<GameManager>.Instance.gameType == GameCategory.Normal)
             {
                 MonoSingleton<ShopInventory>.Instance.AddAmount(rsc.Payout);
 

@@ -81,7 +81,7 @@ public class ResultScore : MonoBehaviour
                 // or award.
                 Points.text = "3 Gems";
             }
-            if (MonoSingleton<GameManager>.Instance.gameType == GameCategory.SinglePlayer && !MonoSingleton<GameManager>.Instance.isOnline)
+            if (MonoSingleton<GameManager>.Instance.gameType == GameCategory.Normal && !MonoSingleton<GameManager>.Instance.isOnline)
             {
                 Points.text = MonoSingleton<GamePlayController>.Instance.rsc.Payout.ToString();
                 MonoSingleton<DataController>.Instance.VictoryComplete(MonoSingleton<GameManager>.Instance.LevelID);

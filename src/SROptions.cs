@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using UnityEngine;
 
+public delegate void SROptionsPropertyChanged(object sender, string propertyName);
+
 /// <summary>
 /// Debug options singleton; the nested attributes carry sort order, display name, numeric range and
 /// step for its members.

@@ -354,13 +354,13 @@ public class ShopInventory : MonoSingleton<ShopInventory>
     }
 
     /// <summary>
-    /// Charges coins only when the balance is strictly greater than the price. Example: with 500
-    /// coins, a 500-coin part is refused and the message is shown. On success it plays the coin
-    /// sound and saves before returning true.
+    /// Charges coins only when the balance covers the price. Example: with 500 coins, a 500-coin
+    /// part is bought and 0 coins remain. On success it plays the coin sound and saves before
+    /// returning true.
     /// </summary>
     public bool DeductAmount(int _amount)
     {
-        if (MonoSingleton<DataController>.Instance.PlayerCoins > _amount)
+        if (MonoSingleton<DataController>.Instance.PlayerCoins >= _amount)
         {
 
             MonoSingleton<DataController>.Instance.PlayerCoins -= _amount;
@@ -1770,9 +1770,9 @@ public class ShopInventory : MonoSingleton<ShopInventory>
 }
 
 /// <summary>
-/// Shop part categories. Members take the values 0 to 21 in this order, and Unity stores enum
-/// fields assigned in the inspector as those integers. Inserting or reordering members therefore
-/// changes which part existing assignments point to.
+/// Shop part categories. The parts take the values 0 to 21 in this order, then None (no part) 22,
+/// and Unity stores enum fields assigned in the inspector as those integers. Inserting or
+/// reordering members therefore changes which part existing assignments point to.
 /// </summary>
 public enum InventoryType
 {
@@ -1797,5 +1797,6 @@ public enum InventoryType
     Transmissions_ValveBody,
     Transmissions_Transmission,
     Suspensions_TractionBars,
-    Suspensions_SolidSuspension  
+    Suspensions_SolidSuspension,
+    None
 };

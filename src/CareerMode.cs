@@ -1,0 +1,9 @@
+/// <summary>
+/// The three career maps.
+/// </summary>
+public enum CareerMode
+{
+    ROOKIE,
+    CLUB,
+    PRO
+}
