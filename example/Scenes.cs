@@ -61,7 +61,12 @@ public static class Scenes
             typeof(UIController).GetField(panel).SetValue(ui, Obj(panel, panels, false));
         ui.AllServicesItems = Names(ui.ServicesPanel, false, "FuelItem", "EngineOilItem", "GearOilItem");
         ui.AllGarageItems = Names(ui.GaragePanel, false, "SUSPENSION", "ENGINE RPM", "FINAL DRIVE", "SHIFT", "SHIFT UP RPM");
-        ui.AllUpgradeButtons = Enum.GetNames(typeof(InventoryType)).Where(n => n != "None").Select(n => Obj(n, ui.ShopItem, false)).ToArray();
+        ui.AllUpgradeButtons = Enum.GetValues(typeof(InventoryType)).Cast<InventoryType>().Where(part => part != InventoryType.None).Select(part =>
+        {
+            GameObject item = Obj(part.ToString(), ui.ShopItem, false);
+            item.AddComponent<ItemInformation>()._OpenItemInfo = part;
+            return item;
+        }).ToArray();
         ui.RaceEnteredText = Obj("RaceEnteredText", ui.OnlineRacePanel).AddComponent<Text>();
         ui.RaceWonText = Obj("RaceWonText", ui.OnlineRacePanel).AddComponent<Text>();
         ui.MainMenuCanvas = canvas;
@@ -105,7 +110,7 @@ public static class Scenes
         Fill(tuning);
 
         // Services: six offers, a dial for each of the three services.
-        ServiceController services = Add<ServiceController>("ServiceController", ui.ServicesPanel);
+        ServiceController services = Add<ServiceController>("ServiceController", canvas);
         Fill(services);
         for (int i = 0; i < 6; i++)
         {
@@ -120,8 +125,8 @@ public static class Scenes
         }
 
         // Races, career and the daily challenge.
-        Fill(Add<RaceInventory>("RaceInventory", ui.RaceInfoPanel));
-        CareerManager career = Add<CareerManager>("CareerManager", ui.CareerPanel);
+        Fill(Add<RaceInventory>("RaceInventory", canvas));
+        CareerManager career = Add<CareerManager>("CareerManager", canvas);
         career.RookieMap = Obj("RookieMap", career.gameObject, false);
         career.ClubMap = Obj("ClubMap", career.gameObject, false);
         career.ProMap = Obj("ProMap", career.gameObject, false);
@@ -137,7 +142,7 @@ public static class Scenes
         }
         Fill(career);
         Fill(Add<DailyChallenge>("DailyChallenge", canvas));
-        Fill(Add<MileStonesManager>("MileStonesManager", ui.MileStonePanel));
+        Fill(Add<MileStonesManager>("MileStonesManager", canvas));
         Fill(Add<MenuCameraPositions>("MenuCamera"));
         for (int i = 0; i < 3; i++) FindTransform("MenuCameraPositions.CameraPositions[" + i + "]").position = new Vector3(0, 2, -10 + 5 * i);
 

@@ -664,7 +664,6 @@ public class TruckShop : MonoSingleton<TruckShop> {
     /// </summary>
     void UnselectWheels()
     {
-        Truck_data._data = MonoSingleton<DataController>.Instance.Get_Data();
         foreach (TruckInventory truck in Truck_data._data)
         {
             if (truck._isselected)

@@ -69,7 +69,11 @@ namespace UnityEngine
         /// <summary>Drops every object, timer, routine and pending load, and rereads PlayerPrefs: a fresh start.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects) go.destroyed = true;
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear();
             loaded.Clear();
             invocations.Clear();
