@@ -111,7 +111,22 @@ public class Session
                 PhotonNetwork.RaiseEventAs(remote, PhotonController.TimeEvent, Number(words[1]));
                 break;
             case "received":
-                output.WriteLine("  remote received: " + string.Join(", ", remote.Received.Select(r => r.Key + (r.Value is float f ? "=" + f.ToString("0.00", CultureInfo.InvariantCulture) : ""))));
+                // Repeats in a row (the throttle, every frame) are shown once with their count.
+                List<string> shownMessages = new List<string>();
+                string last = null;
+                int repeats = 0;
+                foreach (string message in remote.Received.Select(r => r.Key + (r.Value is float f ? "=" + f.ToString("0.00", CultureInfo.InvariantCulture) : "")).Append(null))
+                {
+                    if (message == last)
+                    {
+                        repeats++;
+                        continue;
+                    }
+                    if (last != null) shownMessages.Add(repeats > 1 ? last + " x" + repeats : last);
+                    last = message;
+                    repeats = 1;
+                }
+                output.WriteLine("  remote received: " + string.Join(", ", shownMessages));
                 break;
         }
     }

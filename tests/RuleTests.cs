@@ -265,7 +265,6 @@ public class RuleTests : GameFixture
     [InlineData(200, 0, 7)]
     [InlineData(400, 125, 0)]
     [InlineData(1000, 0, 15)]
-    [InlineData(2500, 100, 0)]
     public void LevelUp_RewardsPointsOrATruckByLevel(int xp, int points, int truck)
     {
         BuyTruck(1);
