@@ -35,7 +35,6 @@ public class Room
 {
     internal readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
 
-    public string Name { get; internal set; }
     public byte MaxPlayers { get; internal set; }
 
     public int PlayerCount
@@ -107,7 +106,7 @@ public static class PhotonNetwork
     public static bool CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
     {
         if (!connected) return false;
-        Room created = new Room { Name = roomName ?? "room" + (rooms.Count + 1), MaxPlayers = roomOptions == null || roomOptions.MaxPlayers == 0 ? byte.MaxValue : roomOptions.MaxPlayers };
+        Room created = new Room { MaxPlayers = roomOptions == null || roomOptions.MaxPlayers == 0 ? byte.MaxValue : roomOptions.MaxPlayers };
         rooms.Add(created);
         Enter(created);
         return true;
@@ -145,7 +144,7 @@ public static class PhotonNetwork
         }
         else
         {
-            Room waiting = new Room { Name = "room" + (rooms.Count + 1), MaxPlayers = 2 };
+            Room waiting = new Room { MaxPlayers = 2 };
             waiting.players.Add(remote);
             rooms.Add(waiting);
         }

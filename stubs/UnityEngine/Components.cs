@@ -24,9 +24,6 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
-        /// <summary>The last clip played with PlayOneShot.</summary>
-        public AudioClip lastOneShot { get; private set; }
-
         public void Play()
         {
             isPlaying = true;
@@ -37,9 +34,9 @@ namespace UnityEngine
             isPlaying = false;
         }
 
+        /// <summary>No sound is played here.</summary>
         public void PlayOneShot(AudioClip oneShot)
         {
-            lastOneShot = oneShot;
         }
     }
 

@@ -77,7 +77,6 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         LinuxPlayer,
-        Android,
         IPhonePlayer,
         OSXPlayer
     }

@@ -80,11 +80,6 @@ namespace UnityEngine
         {
             return Host.Components().Where(c => c.gameObject.activeInHierarchy).OfType<T>().FirstOrDefault();
         }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return Host.Components().Where(c => c.gameObject.activeInHierarchy).OfType<T>().ToArray();
-        }
     }
 
     public sealed class GameObject : Object
