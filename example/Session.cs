@@ -45,10 +45,23 @@ public class Session
         string[] words = line.Trim().Split(new[] { ' ' }, 2);
         string rest = words.Length > 1 ? words[1] : null;
         float wait = Pause;
-        switch (words[0])
+        try
         {
-            case "":
-                return;
+            if (words[0] == "") return;
+            Dispatch(words[0], rest, ref wait);
+        }
+        catch (Exception e)
+        {
+            output.WriteLine("  cannot do that: " + e.Message);
+        }
+        Host.Run(wait);
+        Report();
+    }
+
+    void Dispatch(string command, string rest, ref float wait)
+    {
+        switch (command)
+        {
             case "wait":
                 wait = Number(rest);
                 break;
@@ -70,11 +83,9 @@ public class Session
                 Remote(rest);
                 break;
             default:
-                Tap(words[0], rest);
+                Tap(command, rest);
                 break;
         }
-        Host.Run(wait);
-        Report();
     }
 
     /// <summary>The physics the engine would do: the collider tagged so enters every trigger of the scene.</summary>
