@@ -91,9 +91,9 @@ public static class Scenes
         trucks.Wheels = Enumerable.Range(0, 4).Select(i => Parent("Wheel" + i, wheels, 9, "Rim")).ToArray();
         trucks.wheelPlacements = Enumerable.Range(0, 6).Select(i => Parent("WheelPlacement" + i, trucks.gameObject, 4, "Point")).ToArray();
         Fill(trucks);
-        Range(trucks.HPSlider, 200);
-        Range(trucks.TQSlider, 200);
-        Range(trucks.TurboSlider, 5);
+        trucks.HPSlider.maxValue = 200;
+        trucks.TQSlider.maxValue = 200;
+        trucks.TurboSlider.maxValue = 5;
         GarageContainer garage = Add<GarageContainer>("GarageContainer", canvas);
         GameObject garageTrucks = Obj("GarageTrucks", garage.gameObject);
         garage._GarageInventory = Enumerable.Range(0, 20).Select(i => Obj("GarageTruck" + (i + 1), garageTrucks, false)).ToList();
@@ -266,11 +266,6 @@ public static class Scenes
         slider.maxValue = max;
         if (onChange != null) slider.onValueChanged.AddListener(v => onChange());
         return slider;
-    }
-
-    static void Range(Slider slider, float max)
-    {
-        slider.maxValue = max;
     }
 
     static Transform FindTransform(string name)

@@ -149,8 +149,12 @@ public class PhotonController : MonoBehaviour
 
     void Update()
     {
+        if (!PhotonNetwork.inRoom)
+        {
+            return;
+        }
         GamePlayController race = MonoSingleton<GamePlayController>.Instance;
-        if (PhotonNetwork.inRoom && race != null && race.CanDrive)
+        if (race != null && race.CanDrive)
         {
             PhotonNetwork.RaiseEvent(ThrottleEvent, race.VehicleRoot.GetComponent<CarController>().inputs.sliderSpeed.value, false, null);
         }

@@ -226,16 +226,16 @@ public class JobTests : GameFixture
         ResultScore result = Get<ResultScore>();
         Assert.Equal("0", result.Points.text);
         Assert.True(result.LeaderboardBtn.gameObject.activeSelf);
-        IScoreList(board, out long[] scores);
+        long[] scores = Scores(board);
         Assert.Equal(2, scores.Length);
         Assert.Contains((long)(race.PlayerTimer * 100), scores);
     }
 
-    static void IScoreList(string board, out long[] values)
+    static long[] Scores(string board)
     {
         long[] found = null;
         Social.LoadScores(board, scores => found = scores.Select(s => s.value).ToArray());
-        values = found;
+        return found;
     }
 
     [Fact]
@@ -270,8 +270,7 @@ public class JobTests : GameFixture
         Assert.Equal(1, PlayerPrefs.GetInt("RaceComp"));
         Assert.True(Data.GetResult().First(r => r._raceid == 1)._iscomplete);
         Assert.Equal(100.0, Social.Achievements["YOUR_ACHIEVEMENT_ID_FIRST_RACE"]);
-        IScoreList("YOUR_LEADERBOARD_ID_PRO_STOCK", out long[] times);
-        Assert.Equal(new[] { (long)(race.PlayerTimer * 100) }, times);
+        Assert.Equal(new[] { (long)(race.PlayerTimer * 100) }, Scores("YOUR_LEADERBOARD_ID_PRO_STOCK"));
         Assert.True(Get<GameManager>().InterstitialAd.activeSelf);
     }
 
