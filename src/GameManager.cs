@@ -89,7 +89,7 @@ public class GameManager : MonoSingleton<GameManager>
 
     public void StartOnlineRace()
     {
-        if (PlayerPrefs.GetInt("SavedGems") > 0)
+        if (PlayerPrefs.GetInt("SavedGems") >= 2)
         {
             RDesc = DataController.Instance.GetRaceDetails(34);
             isOnline = true;

@@ -85,6 +85,8 @@ public class Message : MonoBehaviour
     /// </summary>
     public void ShowResultMessage(string _msg, MessageboxCase _case)
     {
+        // A close still pending from the last box would hide this one.
+        CancelInvoke("CloseBox");
         // Hides every button, including the Photon logo, so only the ones chosen below are
         // visible.
         CloseAllButton();
@@ -97,7 +99,7 @@ public class Message : MonoBehaviour
         MessageBox.GetComponent<Animator>().SetBool("IsAppear", true);
         Case = _case;
         // amount, usdd and PointsId are written only by purchase cases, so every other case keeps
-        // the last values. The gem cases set amount and PointsId but keep the previous usdd.
+        // the last values.
         switch (_case)
         {
             case MessageboxCase.Music:
@@ -136,6 +138,7 @@ public class Message : MonoBehaviour
             case MessageboxCase.IAP3Trucks:
                 IAPTrucksButton.SetActive(true);
                 NoButton.SetActive(true);
+                usdd = 4.99f;
                 break;
 
             case MessageboxCase.IAP3100:
@@ -188,6 +191,7 @@ public class Message : MonoBehaviour
                 IAPButton.SetActive(true);
                 NoButton.SetActive(true);
                 amount = 25;
+                usdd = 1.99f;
                 PointsId = "ddrp25gems";
                 break;
             case MessageboxCase.IAP150Gems:
@@ -195,6 +199,7 @@ public class Message : MonoBehaviour
                 IAPButton.SetActive(true);
                 NoButton.SetActive(true);
                 amount = 150;
+                usdd = 4.99f;
                 PointsId = "ddrp150gems";
                 break;
 
@@ -211,6 +216,7 @@ public class Message : MonoBehaviour
     /// </summary>
     public void ShowRaceMessage(int coins, int goalScore, string type)
     {
+        CancelInvoke("CloseBox");
         CloseAllButton();
         MonoSingleton<SoundManager>.Instance.PlaySoundFx(MonoSingleton<SoundManager>.Instance._popUpAppear);
         if (MonoSingleton<GameManager>.Instance.isOnline)
@@ -238,6 +244,7 @@ public class Message : MonoBehaviour
 
     public void AppearMessage(string _msg)
     {
+        CancelInvoke("CloseBox");
         CloseAllButton();
         MonoSingleton<SoundManager>.Instance.PlaySoundFx(MonoSingleton<SoundManager>.Instance._popUpAppear);
         Msg.text = _msg;

@@ -272,6 +272,11 @@ public class TruckShop : MonoSingleton<TruckShop> {
             {
                 SelectedTruckID = truck._TruckId;
                 Damp = truck.Damper;
+                MinimumRPM = truck.MinEngineRpm;
+                MaxRPM = truck.MaxEngineRPM;
+                FinalGear = truck.FinalGear;
+                Shift = truck.ShiftDuration;
+                ShiftUpRpm = truck.ShiftUpRPm;
                
                 // Either upgrade is enough to unlock suspension.
                 if (truck._SolidSuspensions > 0 || truck._TractionBars > 0)
@@ -310,7 +315,7 @@ public class TruckShop : MonoSingleton<TruckShop> {
             if (truck._isselected)
             {
                 SelectedTruckID = truck._TruckId;
-
+                Damp = truck.Damper;
                 MinimumRPM = truck.MinEngineRpm;
                 MaxRPM = truck.MaxEngineRPM;
                 FinalGear = truck.FinalGear;
@@ -700,8 +705,8 @@ public class TruckShop : MonoSingleton<TruckShop> {
 
 
     /// <summary>
-    /// Buys or selects the previewed truck. Every truck is unselected as the loop passes it, so
-    /// trucks already visited stay unselected.
+    /// Buys or selects the previewed truck. Every truck is unselected as the loop passes it; a
+    /// refused purchase takes the saved list back, so the selected truck stays selected.
     /// </summary>
     public void BuyTruck()
     {
@@ -759,8 +764,9 @@ public class TruckShop : MonoSingleton<TruckShop> {
                     else
                     {
                         Message.instance.AppearMessage("You dont have enough coins to buy this truck");
-                        // Returns before saving, but trucks already passed in the loop have had
-                        // their selected flag cleared in memory.
+                        // Returns before saving; the saved list, with its selected truck, is taken
+                        // back in place of the flags the loop has cleared.
+                        Truck_data._data = MonoSingleton<DataController>.Instance.Get_Data();
                         return;
                     }
                 }

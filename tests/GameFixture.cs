@@ -59,6 +59,23 @@ public abstract class GameFixture : IDisposable
         return Screen.ToString();
     }
 
+    /// <summary>Plays the lines and returns what the game printed to the console meanwhile (SDK logs).</summary>
+    protected string Logged(params string[] lines)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            Play(lines);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
     protected static T Get<T>() where T : MonoBehaviour
     {
         return MonoSingleton<T>.Instance;

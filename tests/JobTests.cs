@@ -339,19 +339,9 @@ public class JobTests : GameFixture
         Assert.Equal(5500, Coins);
 
         StandInStore.ApprovePurchases(true);
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Play("UIController.OpenPointsInfo 0", "IAPManager.BuyConsumable");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
+        string log = Logged("UIController.OpenPointsInfo 0", "IAPManager.BuyConsumable");
         Assert.Equal(8600, Coins);
-        Assert.Contains("FB purchase logged: 0.99 USD fb_content_id=points3100ddrp", log.ToString());
+        Assert.Contains("FB purchase logged: 0.99 USD fb_content_id=points3100ddrp", log);
     }
 
     [Fact]
@@ -366,6 +356,7 @@ public class JobTests : GameFixture
         Assert.True(sound.SoundFx.mute);
         Play("UIController.SoundMessage");
         Assert.Equal("Do you want to UnMute Sound?", Shown);
+        Assert.True(Message.instance.MessageBox.activeSelf);
         Play("Message.ConfirmRequest");
         Assert.False(sound.SoundFx.mute);
 

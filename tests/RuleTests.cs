@@ -54,7 +54,10 @@ public class RuleTests : GameFixture
         StartRace(2);
         Play("GameManager.Play", "wait 2");
         Assert.Equal("You dont have sufficient Points", Shown);
+        Assert.True(Message.instance.MessageBox.activeSelf);
         Assert.False(Host.IsLoaded(2));
+        Play("Message.CloseMessageBox", "wait 1");
+        Assert.False(Message.instance.MessageBox.activeSelf);
         SetCoins(250);
         StartRace(2);
         Play("GameManager.Play", "wait 2");
@@ -147,6 +150,9 @@ public class RuleTests : GameFixture
     public void GarageItems_StayLockedWithoutTheirUpgradesAndSaveOnceOpen()
     {
         BuyTruck(1);
+        // A refused purchase leaves truck 1 selected for the garage.
+        Play("UIController.ShowTruckInfo 6", "TruckShop.BuyTruck");
+        Assert.Equal("You dont have enough coins to buy this truck", Shown);
         Play("UIController.OpenGearItems FINAL DRIVE");
         Assert.Equal("Upgrade  Transmission", Shown);
         Play("UIController.OpenGearItems SHIFT");
@@ -171,6 +177,21 @@ public class RuleTests : GameFixture
         Assert.Equal(3500, truck.ShiftUpRPm);
         Assert.Equal(6000, truck.Damper);
         Assert.Equal("SUSPENSION", Get<TruckShop>().PartName.text);
+
+        // The first item opened after a start keeps every tuned value.
+        string tuned = Tuning(Selected);
+        Restart();
+        Play("UIController.OpenSuspensionItems SUSPENSION");
+        Assert.Equal(tuned, Tuning(Selected));
+        Restart();
+        Play("UIController.OpenGearItems SHIFT UP RPM");
+        Assert.Equal(tuned, Tuning(Selected));
+        Assert.Equal(1, Selected._TruckId);
+    }
+
+    static string Tuning(TruckInventory t)
+    {
+        return string.Join(" ", t.Damper, t.FinalGear, t.MinEngineRpm, t.MaxEngineRPM, t.ShiftDuration, t.ShiftUpRPm);
     }
 
     [Theory]
@@ -207,6 +228,19 @@ public class RuleTests : GameFixture
         Assert.Equal(3025, Coins);
         Assert.Equal(0, PlayerPrefs.GetInt("RaceComp"));
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerXP"));
+    }
+
+    [Fact]
+    public void OnlineEntry_TakesTwoGems()
+    {
+        BuyTruck(1);
+        PlayerPrefs.SetInt("SavedGems", 1);
+        Play("GameManager.StartOnlineRace");
+        Assert.Equal("You dont have 2 Gems to enter the Race", Shown);
+        Assert.False(PhotonNetwork.inRoom);
+        PlayerPrefs.SetInt("SavedGems", 2);
+        Play("GameManager.StartOnlineRace", "GameManager.Play");
+        Assert.True(PhotonNetwork.inRoom);
     }
 
     [Fact]
@@ -313,10 +347,13 @@ public class RuleTests : GameFixture
         Assert.Equal(0, Selected._Turbo);
 
         StandInStore.ApprovePurchases(true);
-        Play("UIController.OpenPointsInfo 5", "IAPManager.BuyConsumable");
-        Assert.Equal(31, Gems);
-        Assert.Equal("31", Get<ShopInventory>().Gemstext.text);
-        Play("UIController.buyThreeTrucks", "IAPManager.BuyThreeTruck");
+        string log = Logged("UIController.OpenPointsInfo 6", "IAPManager.BuyConsumable", "UIController.OpenPointsInfo 5", "IAPManager.BuyConsumable",
+            "UIController.buyThreeTrucks", "IAPManager.BuyThreeTruck");
+        Assert.Equal(181, Gems);
+        Assert.Equal("181", Get<ShopInventory>().Gemstext.text);
+        Assert.Contains("FB purchase logged: 1.99 USD fb_content_id=ddrp25gems", log);
+        Assert.Contains("FB purchase logged: 4.99 USD fb_content_id=ddrp150gems", log);
+        Assert.Contains("FB purchase logged: 4.99 USD fb_content_id=3truckdealddrp", log);
         Assert.True(new[] { 6, 11, 16 }.All(id => Truck(id)._isbuy));
         Assert.False(Get<TruckShop>().truck3IAp.activeSelf);
         Play("UIController.OpenShopItem Turbo_Turbo", "ShopInventory.UpgradeItemLevel", "IAPManager.BuyNonConsumable");
