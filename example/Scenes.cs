@@ -18,7 +18,7 @@ public static class Scenes
     {
         { "TruckShop.SelectionButtons", 3 }, { "TruckShop.WheelSelectionButtons", 3 }, { "TruckShop.rearwheel", 2 },
         { "TruckShop.TruckBtnsCategory", 4 }, { "CareerManager.MapButtons", 2 }, { "DailyChallenge.WeekDays", 7 },
-        { "ServiceController.ServiceButton", 6 }, { "UIController.AllBottomBars", 3 }, { "UIController.AllTruckPanels", 2 },
+        { "ServiceController.ServiceButton", 6 }, { "UIController.AllBottomBars", 3 },
         { "UIController.GarageColorPanels", 2 }, { "MenuCameraPositions.CameraPositions", 3 },
         { "GamePlayController.SmokePlacements", 7 }, { "GamePlayController.Mufflers", 3 }, { "GamePlayController.AIWheelColliders", 4 },
         { "GamePlayController.WheelCollidersPlacement", 4 }, { "GamePlayController.DailyPlayUI", 4 }, { "GamePlayController.DailyScoretxt", 3 },
@@ -70,15 +70,16 @@ public static class Scenes
         ui.RaceEnteredText = Obj("RaceEnteredText", ui.OnlineRacePanel).AddComponent<Text>();
         ui.RaceWonText = Obj("RaceWonText", ui.OnlineRacePanel).AddComponent<Text>();
         ui.MainMenuCanvas = canvas;
-        ui.AndroidBackButtons = new[] { Obj("MainBack", main), Obj("SecondBack", second), Obj("ThirdBack", third) };
-        ui.AndroidBackButtons[0].AddComponent<AndroidBackButton>().isMainMenu = true;
-        ui.AndroidBackButtons[1].AddComponent<AndroidBackButton>().enabled = false;
-        ui.AndroidBackButtons[2].AddComponent<AndroidBackButton>().enabled = false;
+        ui.AllTruckPanels = new[] { ui.TruckPanel };
+        // The back key: [0] on the main menu, one handler in each second-level container, the last in the truck panel.
+        ui.AndroidBackButtons = new[] { main }.Concat(ui.AllContainers).Append(ui.TruckPanel).Select(menu => Obj(menu.name + "Back", menu)).ToArray();
+        foreach (GameObject back in ui.AndroidBackButtons) back.AddComponent<AndroidBackButton>();
+        ui.AndroidBackButtons[0].GetComponent<AndroidBackButton>().isMainMenu = true;
         Fill(ui);
         foreach (GameObject bar in ui.AllBottomBars) bar.SetActive(false);
         ui.InfoPanel.SetActive(false);
-        ui.AndroidBackButtons[1].GetComponent<Button>().onClick.AddListener(() => ui.BackTransform(ui.SecondMenu));
-        ui.AndroidBackButtons[2].GetComponent<Button>().onClick.AddListener(() => ui.SecondBackTransform(ui.ThirdMenu));
+        foreach (GameObject back in ui.AndroidBackButtons.Skip(1))
+            back.GetComponent<Button>().onClick.AddListener(back.transform.parent.gameObject == ui.TruckPanel ? () => ui.SecondBackTransform(ui.ThirdMenu) : () => ui.BackTransform(ui.SecondMenu));
 
         // The shop, its trucks and wheels; the garage shows the same 20 truck models.
         ShopInventory shop = Add<ShopInventory>("ShopInventory", canvas);
@@ -112,6 +113,14 @@ public static class Scenes
         // Services: six offers, a dial for each of the three services.
         ServiceController services = Add<ServiceController>("ServiceController", canvas);
         Fill(services);
+        // The fuel ad's prompt, shown by ServiceReward: its button plays the ad as the other services do.
+        services.RewardAdObject.SetActive(false);
+        services.RewardAdObject.GetComponent<Button>().onClick.AddListener(() =>
+        {
+            services.RewardAdObject.SetActive(false);
+            Adsmnger.Instance.isServiceReward = true;
+            Adsmnger.Instance.ShowRewardedAd();
+        });
         for (int i = 0; i < 6; i++)
         {
             int offer = i;
@@ -130,15 +139,16 @@ public static class Scenes
         career.RookieMap = Obj("RookieMap", career.gameObject, false);
         career.ClubMap = Obj("ClubMap", career.gameObject, false);
         career.ProMap = Obj("ProMap", career.gameObject, false);
+        // Stage N's locker opens CareerButtons[N], the button of stage N + 1; one entry follows the last stage.
         career.CareerButtons = new Button[17];
-        career.CareerButtons[0] = Obj("CareerButton0", career.gameObject).AddComponent<Button>();
+        career.CareerButtons[16] = Obj("CareerButton17", career.gameObject).AddComponent<Button>();
         for (int id = 1; id <= 16; id++)
         {
             GameObject map = id <= 5 ? career.RookieMap : id <= 11 ? career.ClubMap : career.ProMap;
             GameObject button = Parent("CareerButton" + id, map, 1, "VictoryMark" + id);
             button.transform.GetChild(0).gameObject.SetActive(false);
             button.AddComponent<CarrerLocker>().LevelID = id;
-            career.CareerButtons[id] = button.GetComponent<Button>();
+            career.CareerButtons[id - 1] = button.GetComponent<Button>();
         }
         Fill(career);
         Fill(Add<DailyChallenge>("DailyChallenge", canvas));
@@ -166,6 +176,7 @@ public static class Scenes
         loading.MainObject = canvas;
         loading.loadingScreen = Obj("LoadingBar.loadingScreen", loading.gameObject, false);
         loading.loadingText = Obj("LoadingBar.loadingText", loading.loadingScreen).AddComponent<Text>();
+        loading.loadingBar = Slider("LoadingBar.loadingBar", loading.loadingScreen, 1, null);
         Fill(loading);
         Linker linker = Add<Linker>("Linker");
         Set(linker, "_photonController", Add<PhotonController>("PhotonController", linker.gameObject));

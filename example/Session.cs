@@ -16,8 +16,11 @@ public class Session
     /// <summary>Frames run after each line, as the player looks at the screen.</summary>
     public const float Pause = 0.5f;
 
+    /// <summary>Public methods that pay out what only an approved store purchase, a race or a level-up gives: no button taps them.</summary>
+    static readonly HashSet<string> StoreOnly = new HashSet<string> { "ShopInventory.AddGems", "ShopInventory.AddAmount", "ShopInventory.UpgradeTurboLevel", "TruckShop.Buy3Trucks" };
+
     readonly TextWriter output;
-    readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
+    readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
     readonly HashSet<int> scenes = new HashSet<int>();
     PhotonPlayer remote;
 
@@ -75,6 +78,16 @@ public class Session
             case "type":
                 string[] typed = Split(rest);
                 Host.Find(typed[0]).GetComponent<InputField>().text = typed[1];
+                break;
+            case "click":
+                GameObject clicked = Host.Find(rest);
+                if (!clicked.activeInHierarchy) throw new InvalidOperationException(rest + " is not on screen");
+                clicked.GetComponent<Button>().onClick.Invoke();
+                break;
+            case "debug":
+                // The debug panel of development builds: one button for each public method of the options.
+                MethodInfo option = typeof(SROptions).GetMethod(rest, Type.EmptyTypes) ?? throw new ArgumentException("no SROptions." + rest);
+                option.Invoke(SROptions.Current, null);
                 break;
             case "cross":
                 Cross(rest);
@@ -145,6 +158,11 @@ public class Session
     /// <summary>A tap on a button: one public method of the scene's component, with at most one argument.</summary>
     void Tap(string target, string argument)
     {
+        if (StoreOnly.Contains(target))
+        {
+            output.WriteLine("  " + target + " comes through the store, not a tap");
+            return;
+        }
         string[] parts = target.Split('.');
         Component component = Host.Components().Where(c => c.GetType().Name == parts[0]).OrderBy(c => c.gameObject.activeInHierarchy ? 0 : 1).FirstOrDefault();
         if (component == null)
@@ -194,7 +212,7 @@ public class Session
         return space < 0 ? new[] { text } : new[] { text.Substring(0, space), text.Substring(space + 1) };
     }
 
-    /// <summary>Prints the scenes loaded or unloaded and each active text that changed.</summary>
+    /// <summary>Prints the scenes loaded or unloaded and each active text, 3D text or slider value that changed.</summary>
     public void Report()
     {
         for (int i = 0; i < 4; i++)
@@ -202,13 +220,22 @@ public class Session
             if (Host.IsLoaded(i) && scenes.Add(i)) output.WriteLine("[scene " + i + " loaded]");
             if (!Host.IsLoaded(i) && scenes.Remove(i)) output.WriteLine("[scene " + i + " unloaded]");
         }
-        List<Text> texts = Host.Components().OfType<Text>().ToList();
-        foreach (Text text in shown.Keys.Where(t => !texts.Contains(t) || !t.gameObject.activeInHierarchy).ToList()) shown.Remove(text);
-        foreach (Text text in texts.Where(t => t.gameObject.activeInHierarchy && t.text != ""))
+        List<Component> items = Host.Components().Where(c => c.gameObject.activeInHierarchy && Shows(c) != null).ToList();
+        foreach (Component item in shown.Keys.Where(c => !items.Contains(c)).ToList()) shown.Remove(item);
+        foreach (Component item in items.Where(c => Shows(c) != ""))
         {
-            if (shown.TryGetValue(text, out string before) && before == text.text) continue;
-            shown[text] = text.text;
-            output.WriteLine("  " + text.name + ": " + text.text.Replace("\n", " | "));
+            string now = Shows(item);
+            if (shown.TryGetValue(item, out string before) && before == now) continue;
+            shown[item] = now;
+            output.WriteLine("  " + item.name + ": " + now.Replace("\n", " | "));
         }
+    }
+
+    static string Shows(Component item)
+    {
+        if (item is Text text) return text.text;
+        if (item is TextMesh mesh) return mesh.text;
+        if (item is Slider slider) return slider.value.ToString("0.##", CultureInfo.InvariantCulture);
+        return null;
     }
 }

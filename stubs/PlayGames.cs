@@ -86,10 +86,10 @@ namespace UnityEngine
             callback(true);
         }
 
-        /// <summary>The scores reported to the board, highest first.</summary>
+        /// <summary>The scores reported to the board, lowest first: the boards read back hold race times in hundredths.</summary>
         public static void LoadScores(string leaderboardID, Action<IScore[]> callback)
         {
-            callback(scores.Where(s => s.leaderboardID == leaderboardID).OrderByDescending(s => s.value).ToArray<IScore>());
+            callback(scores.Where(s => s.leaderboardID == leaderboardID).OrderBy(s => s.value).ToArray<IScore>());
         }
 
         public static void ShowAchievementsUI()
@@ -99,7 +99,7 @@ namespace UnityEngine
 
         internal static void ShowLeaderboard(string board)
         {
-            string[] entries = scores.Where(s => s.leaderboardID == board).OrderByDescending(s => s.value).Select(s => s.formattedValue).ToArray();
+            string[] entries = scores.Where(s => s.leaderboardID == board).OrderBy(s => s.value).Select(s => s.formattedValue).ToArray();
             Console.WriteLine("Leaderboard " + board + ": " + string.Join(", ", entries));
         }
     }

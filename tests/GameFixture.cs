@@ -101,6 +101,12 @@ public abstract class GameFixture : IDisposable
         return Data.Get_Data().First(t => t._TruckId == id);
     }
 
+    /// <summary>Whether the career map's button of that stage can be tapped.</summary>
+    protected static bool StageOpen(int stage)
+    {
+        return Host.Find("CareerButton" + stage).GetComponent<UnityEngine.UI.Button>().interactable;
+    }
+
     protected static TruckInventory Selected
     {
         get { return Data.Get_Data().First(t => t._isselected); }

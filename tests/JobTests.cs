@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -43,7 +42,9 @@ public class JobTests : GameFixture
     public void TruckShop_PreviewsBuysSelectsAndRefusesWhenShort()
     {
         TruckShop shop = Get<TruckShop>();
-        Play("UIController.ShowTruckInfo 6");
+        string screen = Play("UIController.ShowTruckInfo 6");
+        Assert.Contains("TruckShop.HPSlider: 38", screen);
+        Assert.Contains("TruckShop.TurboSlider: 0.3", screen);
         Assert.Equal("THUNDER TEAR", shop.TruckName.text);
         Assert.Equal(38f, shop.HPSlider.value);
         Assert.Equal(65f, shop.TQSlider.value);
@@ -187,8 +188,8 @@ public class JobTests : GameFixture
         Play("CareerManager.checkMap", "UIController.CareerInfoPanelOpen 1");
         Assert.Equal("CAREER MODE: ROOKIE", career.CareerName.text);
         Assert.True(career.RookieMap.activeSelf);
-        Assert.True(career.CareerButtons[1].interactable);
-        Assert.False(career.CareerButtons[2].interactable);
+        Assert.True(StageOpen(1));
+        Assert.False(StageOpen(2));
         Play("CareerManager.GetCareerInfo 5", "UIController.OpenCreerRacePanel");
         Assert.Equal("ENTRY FEE: 50", career.EntryFee.text);
         Assert.Equal("PAYOUT: 500", career.PayOut.text);
@@ -216,18 +217,17 @@ public class JobTests : GameFixture
 
         int truck = today == DayOfWeek.Tuesday ? 1 : today == DayOfWeek.Thursday ? 6 : today == DayOfWeek.Saturday ? 11 : today == DayOfWeek.Sunday ? 16 : 1;
         Play("TruckShop.RewardTruck " + truck, "UIController.ShowTruckInfo " + truck, "TruckShop.BuyTruck");
-        Social.ReportScore(1234, board, ok => { });
+        foreach (long time in new long[] { 293, 443, 193 }) Social.ReportScore(time, board, ok => { });
         Play("DailyChallenge.StartRace", "wait 6");
         GamePlayController race = Get<GamePlayController>();
         Assert.True(race.DailyPlayUI[0].activeSelf);
-        Assert.Equal("1234", race.DailyScoretxt[0].text);
-        Assert.Equal("Loading...", race.DailyScoretxt[1].text);
+        Assert.Equal(new[] { "193", "293", "443" }, race.DailyScoretxt.Select(t => t.text));
         Finish();
         ResultScore result = Get<ResultScore>();
         Assert.Equal("0", result.Points.text);
         Assert.True(result.LeaderboardBtn.gameObject.activeSelf);
         long[] scores = Scores(board);
-        Assert.Equal(2, scores.Length);
+        Assert.Equal(4, scores.Length);
         Assert.Contains((long)(race.PlayerTimer * 100), scores);
     }
 
@@ -291,7 +291,7 @@ public class JobTests : GameFixture
         Assert.Equal("Bob", photon.OpponentName);
         Assert.Equal(6, photon.OpponentTruck._TruckId);
         Assert.False(Host.IsLoaded(3));
-        Play("remote loaded");
+        Assert.Contains("GamePlayController.OpponentName: Bob", Play("remote loaded"));
         Assert.True(Host.IsLoaded(3));
         Assert.Equal(4, Gems);
         Play("wait 3");
@@ -376,11 +376,25 @@ public class JobTests : GameFixture
         Assert.Equal(MessageboxCase.ExitGame, Message.instance.Case);
 
         UIController ui = Get<UIController>();
-        Play("UIController.ThirdShopMenuTransform TruckMenu", "wait 1");
-        Assert.True(ui.ThirdMenu.anchoredPosition.x <= 0);
-        Play("key Escape", "wait 1");
-        Assert.True(ui.ThirdMenu.anchoredPosition.x >= 125);
+        Play("UIController.ShopButton ShopMenu", "UIController.ThirdShopMenuTransform TruckMenu", "UIController.ShowTruckInfo 1", "TruckShop.BuyTruck", "key Escape");
+        Assert.Equal(new[] { -125f, 0f, 125f }, Menus(ui));
         Assert.False(ui.AllThirdContainers[0].activeSelf);
+        Play("key Escape");
+        Assert.Equal(new[] { 0f, 125f, 250f }, Menus(ui));
+        Assert.False(Message.instance.MessageBox.activeSelf);
+        Play("key Escape");
+        Assert.True(Message.instance.MessageBox.activeSelf);
+
+        Play("UIController.FirstShopMenuTransform GarageController", "key Escape");
+        Assert.Equal(new[] { 0f, 125f, 250f }, Menus(ui));
+        Assert.False(Message.instance.MessageBox.activeSelf);
+        Play("key Escape");
+        Assert.True(Message.instance.MessageBox.activeSelf);
+    }
+
+    static float[] Menus(UIController ui)
+    {
+        return new[] { ui.MainMenu, ui.SecondMenu, ui.ThirdMenu }.Select(m => m.anchoredPosition.x).ToArray();
     }
 
     [Fact]
@@ -406,6 +420,10 @@ public class JobTests : GameFixture
         Play("UIController.OpenOnlineRacePanel");
         Assert.Equal("Races Entered: 3", ui.RaceEnteredText.text);
         Assert.Equal("Races Won: 0", ui.RaceWonText.text);
+
+        for (int trip = 0; trip < 5; trip++)
+            Play("UIController.ShopButton ShopMenu", "UIController.ThirdShopMenuTransform TruckMenu", "UIController.SecondBackTransform ThirdScrollRect", "UIController.BackTransform SecondScrollRect");
+        Assert.Equal(new[] { 0f, 125f, 250f }, Menus(ui));
 
         MenuCameraPositions camera = Get<MenuCameraPositions>();
         Play("MenuCameraPositions.ChangePosition 1", "wait 2");
@@ -433,15 +451,19 @@ public class JobTests : GameFixture
     [Fact]
     public void DebugOptions_ClearSavedDataAndAddGems()
     {
-        SROptions.Current.AddGems();
-        Assert.Equal(106, Gems);
+        Play("debug AddGems");
+        Restart();
+        Assert.Equal("106", Get<ShopInventory>().Gemstext.text);
         string changed = null;
         SROptions.Current.PropertyChanged += (sender, name) => changed = name;
         SROptions.Current.OnPropertyChanged("Gems");
         Assert.Equal("Gems", changed);
-        SROptions.Current.ClearPlayerPrefs();
-        Assert.False(PlayerPrefs.HasKey("SavedGems"));
-        Assert.False(PlayerPrefs.HasKey("TruckData"));
+        BuyTruck(1);
+        Play("debug ClearPlayerPrefs");
+        Restart();
+        Assert.Equal(5500, Coins);
+        Assert.Equal(6, Gems);
+        Assert.False(Truck(1)._isbuy);
     }
 
     [Fact]

@@ -143,6 +143,10 @@ public class RuleTests : GameFixture
         Play("ServiceController.GetServiceType 1", "ServiceController.ServiceReward");
         Assert.True(Get<ServiceController>().RewardAdObject.activeSelf);
         Assert.Equal(1, Selected.Fuel);
+        Assert.Contains("Ad shown", Logged("click ServiceController.RewardAdObject"));
+        Assert.Equal(16, Selected.Fuel);
+        Play("UIController.OpenServiceItem FuelItem");
+        Assert.Equal("100%", Host.Find("DialScript.Dialtxt").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal(100, Coins);
     }
 
@@ -279,6 +283,10 @@ public class RuleTests : GameFixture
     public void Career_CompletedStagesUnlockTheClubAndProMapsAndShowTheirMarks()
     {
         CareerManager career = Get<CareerManager>();
+        Data.UnlockCareer(1);
+        Play("UIController.CareerInfoPanelOpen 1");
+        Assert.True(StageOpen(2));
+        Assert.False(StageOpen(3));
         Data.UnlockCareer(5);
         Play("CareerManager.checkMap");
         Assert.True(career.MapButtons[0].interactable);
@@ -288,8 +296,9 @@ public class RuleTests : GameFixture
         Play("CareerManager.checkMap", "UIController.CareerInfoPanelOpen 2");
         Assert.True(career.MapButtons[1].interactable);
         Assert.Equal("CAREER MODE: CLUB  CUP", career.CareerName.text);
+        // Stage 11 (CareerButtons[10]) shows its mark and opens stage 12's button.
         Assert.True(career.CareerButtons[11].interactable);
-        Assert.True(career.CareerButtons[11].transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(career.CareerButtons[10].transform.GetChild(0).gameObject.activeSelf);
         Assert.False(career.CareerButtons[10].interactable);
         Assert.False(career.RookieMap.activeSelf);
     }
@@ -341,7 +350,9 @@ public class RuleTests : GameFixture
     {
         BuyTruck(1);
         Play("UIController.OpenPointsInfo 5", "IAPManager.BuyConsumable", "UIController.buyThreeTrucks", "IAPManager.BuyThreeTruck",
-            "UIController.OpenShopItem Turbo_Turbo", "ShopInventory.UpgradeItemLevel", "IAPManager.BuyNonConsumable");
+            "UIController.OpenShopItem Turbo_Turbo", "ShopInventory.UpgradeItemLevel", "IAPManager.BuyNonConsumable",
+            "ShopInventory.AddGems 150", "ShopInventory.AddAmount 9999", "ShopInventory.UpgradeTurboLevel", "TruckShop.Buy3Trucks");
+        Assert.Equal(3000, Coins);
         Assert.Equal(6, Gems);
         Assert.False(Truck(6)._isbuy);
         Assert.Equal(0, Selected._Turbo);

@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public static float deltaTime
         {
-            get { return Host.FrameTime; }
+            get { return Host.inFixedStep ? Host.FixedStep : Host.FrameTime; }
         }
 
         public static float timeScale { get; set; } = 1f;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's player loop: scenes built by builders the host registers per build
 // index, frames of a fixed 1/60 s of simulated time, the lifecycle calls (Awake, OnEnable, Start,
-// FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy), Invoke and coroutines. Not the engine.
+// FixedUpdate on the engine's 0.02 s fixed step, Update, LateUpdate, OnDisable, OnDestroy), Invoke and
+// coroutines. Not the engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,6 +14,9 @@ namespace UnityEngine
     public static class Host
     {
         public const float FrameTime = 1f / 60f;
+
+        /// <summary>The engine's fixed step (Time.fixedDeltaTime, 0.02 s by default).</summary>
+        public const float FixedStep = 0.02f;
 
         private class Invocation
         {
@@ -44,6 +48,8 @@ namespace UnityEngine
         private static bool building;
 
         internal static double now;
+        internal static double fixedNow;
+        internal static bool inFixedStep;
         internal static int frameCount;
         internal static int SceneForNewObjects;
 
@@ -84,6 +90,7 @@ namespace UnityEngine
             Errors.Clear();
             building = false;
             now = 0;
+            fixedNow = 0;
             frameCount = 0;
             SceneForNewObjects = 0;
             Input.Clear();
@@ -136,7 +143,11 @@ namespace UnityEngine
                     Call(mb, "Start");
                 }
             }
-            foreach (MonoBehaviour mb in Live()) if (mb.isActiveAndEnabled) Call(mb, "FixedUpdate");
+            // As many fixed steps as fit in the time that passed; inside them Time.deltaTime is the step.
+            inFixedStep = true;
+            for (; fixedNow + FixedStep <= now + 1e-6; fixedNow += FixedStep)
+                foreach (MonoBehaviour mb in Live()) if (mb.isActiveAndEnabled) Call(mb, "FixedUpdate");
+            inFixedStep = false;
             foreach (MonoBehaviour mb in Live()) if (mb.isActiveAndEnabled && mb.started) Call(mb, "Update");
             RunInvokes();
             RunRoutines();
