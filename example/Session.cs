@@ -220,14 +220,14 @@ public class Session
             if (Host.IsLoaded(i) && scenes.Add(i)) output.WriteLine("[scene " + i + " loaded]");
             if (!Host.IsLoaded(i) && scenes.Remove(i)) output.WriteLine("[scene " + i + " unloaded]");
         }
-        List<Component> items = Host.Components().Where(c => c.gameObject.activeInHierarchy && Shows(c) != null).ToList();
-        foreach (Component item in shown.Keys.Where(c => !items.Contains(c)).ToList()) shown.Remove(item);
-        foreach (Component item in items.Where(c => Shows(c) != ""))
+        Dictionary<Component, string> items = Host.Components().Where(c => c.gameObject.activeInHierarchy)
+            .Select(c => (c, now: Shows(c))).Where(i => i.now != null).ToDictionary(i => i.c, i => i.now);
+        foreach (Component item in shown.Keys.Where(c => !items.ContainsKey(c)).ToList()) shown.Remove(item);
+        foreach (KeyValuePair<Component, string> item in items.Where(i => i.Value != ""))
         {
-            string now = Shows(item);
-            if (shown.TryGetValue(item, out string before) && before == now) continue;
-            shown[item] = now;
-            output.WriteLine("  " + item.name + ": " + now.Replace("\n", " | "));
+            if (shown.TryGetValue(item.Key, out string before) && before == item.Value) continue;
+            shown[item.Key] = item.Value;
+            output.WriteLine("  " + item.Key.name + ": " + item.Value.Replace("\n", " | "));
         }
     }
 
