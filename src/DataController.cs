@@ -82,12 +82,13 @@ public class DataController : MonoSingleton<DataController>
 	public void Awake()
 	{
 		// The order of these calls matters. Race details must exist before SetTruckData seeds one
-		// result per race, and the wheel list must exist before each truck copies it.
+		// result per race, the wheel list must exist before each truck copies it, and XP must be
+		// loaded before SetTruckData saves it.
 		MonoSingleton<DataController>.Instance = this;
 		SetRaceDetails();
 		SetWheelDetails();
-		SetTruckData();
 		SetPlayerXp();
+		SetTruckData();
 		SetCareerDetails();
 	}
 
@@ -457,26 +458,26 @@ public class DataController : MonoSingleton<DataController>
 		Result_Data._resultdata = GetResult();
 		foreach (RaceResult item in Result_Data._resultdata)
 		{
-			if (item.RaceID >= 3 && item.RaceID <= 10 && item.ISComplete)
+			if (item.RaceID >= 2 && item.RaceID <= 9 && item.ISComplete)
 			{
 				cat1++;
 			}
-			if (item.RaceID >= 11 && item.RaceID <= 18 && item.ISComplete)
+			if (item.RaceID >= 10 && item.RaceID <= 17 && item.ISComplete)
 			{
 				cat2++;
 			}
-			if (item.RaceID >= 19 && item.RaceID <= 27 && item.ISComplete)
+			if (item.RaceID >= 18 && item.RaceID <= 26 && item.ISComplete)
 			{
 				cat3++;
 			}
-			if (item.RaceID >= 28 && item.RaceID <= 35 && item.ISComplete)
+			if (item.RaceID >= 27 && item.RaceID <= 34 && item.ISComplete)
 			{
 				cat4++;
 			}
 		}
-		// Each threshold equals the number of IDs in its range: 3 to 10 and 11 to 18 hold 8 each,
-		// 19 to 27 holds 9, and 28 to 35 holds 8. So an achievement is posted only when every race
-		// in its range is complete.
+		// Each threshold equals the number of IDs in its class's range: 2 to 9 and 10 to 17 hold 8
+		// each, 18 to 26 holds 9, and 27 to 34 holds 8. So an achievement is posted only when every
+		// race in its range is complete.
 		if (cat1 >= 8)
 		{
 			MonoSingleton<PlayServices>.Instance.PostAchievement("CgkI6vS23YwdEAIQHQ");

@@ -32,6 +32,8 @@ public class FadeOutScript : MonoSingleton<FadeOutScript>
 
     public void FadeIn()
     {
+        // A running fade-out would cancel this fade-in step for step, so it is stopped first.
+        StopAllCoroutines();
         StartCoroutine(DoFadeIn());
     }
 

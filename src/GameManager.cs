@@ -291,7 +291,7 @@ public class GameManager : MonoSingleton<GameManager>
     {
         gameType = GameCategory.Normal;
         Message.instance.CloseMessageBox();
-        if (LevelID >= 1 && canplay)
+        if ((LevelID >= 1 && canplay) || isOnline)
         {
             
             if (!isOnline)
@@ -513,7 +513,7 @@ public class GameManager : MonoSingleton<GameManager>
 
     public void GetRaceDetails(int _race_ID)
     {
-        RDesc = DataController.Instance.GetRaceDetails(LevelID);
+        RDesc = DataController.Instance.GetRaceDetails(_race_ID);
         RaceName = RDesc.Name;
         Description = RDesc.Info;
         Debug.Log("AI:"+AISpeed+" "+TorqueValue);

@@ -67,13 +67,12 @@ public class GamePlayCameraPositions : MonoSingleton<GamePlayCameraPositions>
     }
 
     /// <summary>
-    /// Makes a single SmoothDamp step toward CameraPositions[3], not a full move, then re-parents
-    /// two levels above the target.
+    /// Moves the camera to CameraPositions[3], then re-parents two levels above the target.
     /// </summary>
     public void SetCameraToBack()
     {
         isfollow = false;
-        transform.position = Vector3.SmoothDamp(transform.position, CameraPositions[3].transform.position, ref velocity, 0.3f);
+        transform.position = CameraPositions[3].transform.position;
         transform.parent = TargetLookAt.transform.parent.transform.parent;
         _ismoveCamera = false;
     }

@@ -94,11 +94,11 @@ public class Inputs
         {
             direction = -1f;
         }
-        if (Input.GetKey(KeyCode.Q))
+        if (Input.GetKeyDown(KeyCode.Q))
         {
             controller.awd = !controller.awd;
         }
-        if (Input.GetKey(KeyCode.E))
+        if (Input.GetKeyDown(KeyCode.E))
         {
             controller.abs = !controller.abs;
         }

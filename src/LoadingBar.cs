@@ -60,8 +60,7 @@ public class LoadingBar : MonoSingleton<LoadingBar>
         {
             loadingBar.value = ao.progress;
 
-            // Exact float equality, so this text shows only if progress lands exactly on 0.8.
-            if (ao.progress == 0.8f)
+            if (ao.progress >= 0.8f)
             {
                 loadingText.text = "Initializing...";
             }

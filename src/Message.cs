@@ -304,9 +304,8 @@ public class Message : MonoBehaviour
 
             case MessageboxCase.WatchAds:
                 break;
-            // Ends the process at once instead of going through Unity's quit sequence.
             case MessageboxCase.ExitGame:
-                Process.GetCurrentProcess().Kill();
+                Application.Quit();
                 break;
         }
     }

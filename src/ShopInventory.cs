@@ -397,12 +397,10 @@ public class ShopInventory : MonoSingleton<ShopInventory>
                 truck_Data._powerTurbine += turP;
 
                 truck_Data._shift -= shift;
-                // MaxRMP is replaced, not accumulated: only the latest upgrade's argument counts.
-                // Example: maxrpm 20 gives 2620 whatever the earlier value was.
-                truck_Data._MaxRMP = 2600 + maxrpm;
-                // MinRMP is also replaced. Example: minrpm 5 gives 695, while the intercooler's
-                // -10 gives 710.
-                truck_Data._MinRMP = 700 - minrpm;
+                // The rev limits accumulate too: maxrpm is added and minrpm subtracted, so the
+                // intercooler's -10 raises MinRMP by 10.
+                truck_Data._MaxRMP += maxrpm;
+                truck_Data._MinRMP -= minrpm;
 
                 // The levels passed here are the cached fields, not truck_Data's own, which is why
                 // they must be loaded and incremented first.
@@ -1693,8 +1691,7 @@ public class ShopInventory : MonoSingleton<ShopInventory>
                 TractionBars = truck_Data._TractionBars;
                 SolidSuspensions = truck_Data._SolidSuspensions;
 
-                // Only trucks that already own a turbo get the +3 turbine power. The zero rpm
-                // arguments also reset MaxRMP to 2600 and MinRMP to 700.
+                // Only trucks that already own a turbo get the +3 turbine power.
                 if (truck_Data._isselected&& truck_Data._Turbo>0)
                 {
                     PowerUpgrade(0, 0, 0, 0, 0, 0, 3f, 0f, 0, 0);

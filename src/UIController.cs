@@ -677,8 +677,10 @@ public class UIController : MonoBehaviour {
 		// Toggling off and on restarts the Animator, so the open animation replays each time.
 		InfoPanel.SetActive(false);
 		InfoPanel.SetActive(true);
-		// Clears the close flag set by CloseInformationPanel so the panel stays open.
+		// Clears the close flag and the pending close set by CloseInformationPanel so the panel
+		// stays open.
 		InfoPanel.GetComponent<Animator>().SetBool("IsClose", false);
+		CancelInvoke("CloseInfo");
 	}
 
 	//-----------------------------------OPEN MESSAGE BOX--------------------------------

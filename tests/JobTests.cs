@@ -36,6 +36,12 @@ public class JobTests : GameFixture
         Assert.Equal(3000, Data.PlayerCoins);
         Assert.Equal(1, Selected._TruckId);
         Assert.Equal("3000", Get<ShopInventory>().Points.text);
+
+        // A player from before the gems grant keeps the XP when the grant is given.
+        PlayerPrefs.SetInt("PlayerXP", 300);
+        PlayerPrefs.DeleteKey("GemsUpdate");
+        Restart();
+        Assert.Equal(300, PlayerPrefs.GetInt("PlayerXP"));
     }
 
     [Fact]
@@ -100,6 +106,8 @@ public class JobTests : GameFixture
         Assert.Equal(1500, Coins);
         Assert.Equal(1, Selected._Manifold);
         Assert.Equal(31, Selected._power1);
+        Assert.Equal(3555, Selected._MaxRMP);
+        Assert.Equal(545, Selected._MinRMP);
         Assert.Equal("2500", shop._PricaValue.text);
         Assert.True(shop.UpgradeLevel[0].gameObject.activeSelf);
         Assert.False(shop.UpgradeLevel[1].gameObject.activeSelf);
@@ -424,6 +432,8 @@ public class JobTests : GameFixture
         for (int trip = 0; trip < 5; trip++)
             Play("UIController.ShopButton ShopMenu", "UIController.ThirdShopMenuTransform TruckMenu", "UIController.SecondBackTransform ThirdScrollRect", "UIController.BackTransform SecondScrollRect");
         Assert.Equal(new[] { 0f, 125f, 250f }, Menus(ui));
+        Play("UIController.ShopButton ShopMenu", "UIController.ThirdShopMenuTransform TruckMenu", "UIController.ShowTruckInfo 1", "wait 2");
+        Assert.True(ui.InfoPanel.activeSelf);
 
         MenuCameraPositions camera = Get<MenuCameraPositions>();
         Play("MenuCameraPositions.ChangePosition 1", "wait 2");
@@ -502,5 +512,11 @@ public class JobTests : GameFixture
         Get<FadeOutScript>().FadeOut();
         Play("wait 2");
         Assert.InRange(fade.alpha, 0.89f, 0.91f);
+        Get<FadeOutScript>().FadeIn();
+        Play("wait 3");
+        Assert.True(fade.alpha >= 1f);
+
+        Play("cross Player");
+        Assert.True((Get<GamePlayCameraPositions>().CameraPositions[3].position - camera.position).magnitude < 0.01f);
     }
 }

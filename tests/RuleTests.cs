@@ -243,6 +243,12 @@ public class RuleTests : GameFixture
         Assert.Equal("You dont have 2 Gems to enter the Race", Shown);
         Assert.False(PhotonNetwork.inRoom);
         PlayerPrefs.SetInt("SavedGems", 2);
+        Play("GameManager.StartOnlineRace");
+        PlayerPrefs.SetInt("SavedGems", 1);
+        Play("GameManager.Play");
+        Assert.Equal("You dont have enough gems", Shown);
+        Assert.False(PhotonNetwork.inRoom);
+        PlayerPrefs.SetInt("SavedGems", 2);
         Play("GameManager.StartOnlineRace", "GameManager.Play");
         Assert.True(PhotonNetwork.inRoom);
     }

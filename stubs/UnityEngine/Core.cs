@@ -87,6 +87,13 @@ namespace UnityEngine
         {
             get { return RuntimePlatform.LinuxPlayer; }
         }
+
+        /// <summary>The engine's quit sequence: PlayerPrefs are written, then the program ends.</summary>
+        public static void Quit()
+        {
+            Host.Quit();
+            Environment.Exit(0);
+        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -408,6 +408,11 @@ namespace UnityEngine
             return new Coroutine();
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            routines.RemoveAll(r => r.owner == (object)owner);
+        }
+
         private static void RunRoutines()
         {
             foreach (Routine r in routines.ToList())
