@@ -502,15 +502,13 @@ public class DataController : MonoSingleton<DataController>
 	/// </summary>
 	public void SaveCareer()
 	{
-		string text = JsonUtility.ToJson(CareerData);
-		PlayerPrefs.SetString("CareerData", text.ToString());
+		PlayerPrefs.SetString("CareerData", JsonUtility.ToJson(CareerData));
 		PlayerPrefs.Save();
 	}
 
 	public void SaveResult()
 	{
-		string text = JsonUtility.ToJson(Result_Data);
-		PlayerPrefs.SetString("RaceData", text.ToString());
+		PlayerPrefs.SetString("RaceData", JsonUtility.ToJson(Result_Data));
 		PlayerPrefs.Save();
 	}
 
@@ -520,8 +518,7 @@ public class DataController : MonoSingleton<DataController>
 	/// </summary>
 	public void Save_Data()
 	{
-		string text = JsonUtility.ToJson(Truck_data);
-		PlayerPrefs.SetString("TruckData", text.ToString());
+		PlayerPrefs.SetString("TruckData", JsonUtility.ToJson(Truck_data));
 		PlayerPrefs.SetInt("SavedCoins", PlayerCoins);
 		PlayerPrefs.SetInt("PlayerXP", PlayerXP);
 		PlayerPrefs.Save();

@@ -58,13 +58,13 @@ public class DialScript : MonoSingleton<DialScript>
             case ServicesType.Fuel:
                 val1 = 16;
                 val2 = (float)100 / 16;
-                fuel = (float)dieseloil;
+                fuel = dieseloil;
                 break;
 
             case ServicesType.Engine:
                 val1 = 23;
                 val2 = 4.34f;
-                fuel = (float)engineoil;
+                fuel = engineoil;
                 break;
 
             case ServicesType.Gear:

@@ -203,47 +203,45 @@ public class GameManager : MonoSingleton<GameManager>
             {
                 Debug.Log(item._interCooler + "intercooler");
                 Debug.Log(inv+" inv ");
-                int TruckId = item._TruckId;
-
                 if (inv == InventoryType.None)
                 {
                     _bool = true;
                 }
                 else if (inv == InventoryType.Turbo_InterCooler)
                 {
-                    _bool = item._interCooler > 0 ? true : false;
+                    _bool = item._interCooler > 0;
                 }
                 else if (inv == InventoryType.Fuel_Pump)
                 {
-                    _bool = item._pump > 0 ? true : false;
+                    _bool = item._pump > 0;
                 }
                 else if (inv == InventoryType.Engine_Rod)
                 {
-                    _bool = item._Rods > 0 ? true : false;
+                    _bool = item._Rods > 0;
                 }
                 else if (inv == InventoryType.Fuel_Injectors)
                 {
-                    _bool = item._injectors > 0 ? true : false;
+                    _bool = item._injectors > 0;
                 }
                 else if (inv == InventoryType.Turbo_InterCooler)
                 {
-                    _bool = item._interCooler > 0 ? true : false;
+                    _bool = item._interCooler > 0;
                 }
                 else if (inv == InventoryType.Fuel_Pump)
                 {
-                    _bool = item._pump > 0 ? true : false;
+                    _bool = item._pump > 0;
                 }
                 else if (inv == InventoryType.Turbo_Turbo)
                 {
-                    _bool = item._Turbo > 0 ? true : false;
+                    _bool = item._Turbo > 0;
                 }
                 else if (inv == InventoryType.Fuel_BDXTuner)
                 {
-                    _bool = item._BDXTuner > 0 ? true : false;
+                    _bool = item._BDXTuner > 0;
                 }
                 else if (inv == InventoryType.Transmissions_Converter)
                 {
-                    _bool = item._Converter > 0 ? true : false;
+                    _bool = item._Converter > 0;
                 }
             }
         }
@@ -268,20 +266,20 @@ public class GameManager : MonoSingleton<GameManager>
                 }
                 else if (_Day == System.DayOfWeek.Tuesday)
                 {
-                    _bool = item._tc == TruckCategory.ProStock ? true : false;
+                    _bool = item._tc == TruckCategory.ProStock;
                 }
                 else if (_Day == System.DayOfWeek.Thursday)
                 {
-                    _bool = item._tc == TruckCategory.ProStreet ? true : false;
+                    _bool = item._tc == TruckCategory.ProStreet;
                 }
                 else if (_Day == System.DayOfWeek.Saturday)
                 {
-                    _bool = item._tc == TruckCategory.SuperStreet ? true : false;
+                    _bool = item._tc == TruckCategory.SuperStreet;
                 }
 
                 else if (_Day == System.DayOfWeek.Sunday)
                 {
-                    _bool = item._tc == TruckCategory.ProDiesel ? true : false;
+                    _bool = item._tc == TruckCategory.ProDiesel;
                 }
             }
         }

@@ -190,7 +190,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
         if (IsTimerCounter)
         {
             //the race counter
-            RaceTimeCounter = RaceTimeCounter += Time.deltaTime;
+            RaceTimeCounter += Time.deltaTime;
             RaceTimertxt.text = RaceTimeCounter.ToString("00.00");
         }
     }
@@ -244,7 +244,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
                 // TruckDummy is indexed by a 1-based truck id, so id 1 maps to element 0.
                 TruckPlayerBody =
                     Instantiate(MonoSingleton<TruckShop>.Instance.TruckDummy[_ti._TruckId - 1], TruckBodyContainer.transform.position,
-                    TruckBodyContainer.transform.rotation) as GameObject;
+                    TruckBodyContainer.transform.rotation);
 
                 // used to detect category and muffler
                 TruckCat = _ti._tc;
@@ -273,7 +273,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
                 }
 
                 // used for a special truck with injectors
-                HaveTruckInjectors = _ti._TruckId == 18 ? true : false;
+                HaveTruckInjectors = _ti._TruckId == 18;
 
                 VehicleRoot.GetComponent<Rigidbody>().mass = MonoSingleton<GameManager>.Instance.truck_Mass;
                 if (OpponentRoot != null)
@@ -295,7 +295,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
                     AiCar =
                Instantiate(MonoSingleton<TruckShop>.Instance.TruckDummy[_t._TruckId - 1],
                    AIBodyContainer.transform.position,
-                   AIBodyContainer.transform.rotation) as GameObject;
+                   AIBodyContainer.transform.rotation);
 
                     OpponentRoot.GetComponent<Rigidbody>().mass = MonoSingleton<GameManager>.Instance.CheckMass(_t._TruckId);
 
@@ -443,7 +443,7 @@ public class GamePlayController : MonoSingleton<GamePlayController>
         }
         AiCar = Instantiate(MonoSingleton<TruckShop>.Instance.TruckDummy[rand],
                     AIBodyContainer.transform.position,
-                    AIBodyContainer.transform.rotation) as GameObject;
+                    AIBodyContainer.transform.rotation);
         string _CheckAITag = AiCar.tag;
 
         AiCar.SetActive(true);

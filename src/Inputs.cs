@@ -30,10 +30,6 @@ public class Inputs
 
     private bool _ignoreForNetwork;
 
-    public Inputs()
-    {
-    }
-
     /// <summary>
     /// Reads throttle and steering, then sets the brake. Later checks override earlier ones, so the
     /// order of steps matters.

@@ -9,10 +9,6 @@ public class Sound
 
     private float targetVolume;
 
-    public Sound()
-    {
-    }
-
     /// <summary>
     /// Sets engine and turbo sound from revs and throttle. Call it once per frame, since the
     /// smoothing scales with deltaTime.
@@ -38,7 +34,7 @@ public class Sound
                 targetPitch *= UnityEngine.Time.timeScale;
                 controller.engine.sound.pitch = UnityEngine.Mathf.Lerp(oldPitch, targetPitch, 15f * UnityEngine.Time.deltaTime);
             }
-            else if ((double)oldPitch < (double)targetPitch)
+            else if (oldPitch < targetPitch)
             {
                 // Pitch rises faster (8) than it falls (5).
                 controller.engine.sound.pitch = UnityEngine.Mathf.Lerp(oldPitch, targetPitch, 8f * UnityEngine.Time.deltaTime);

@@ -412,9 +412,9 @@ public class TruckShop : MonoSingleton<TruckShop> {
                 TruckName.text = truck._name;
 
               
-                HPSlider.value = (float)truck._power1;
-                TQSlider.value = (float)truck._power2;
-                TurboSlider.value = (float)truck._powerTurbine;
+                HPSlider.value = truck._power1;
+                TQSlider.value = truck._power2;
+                TurboSlider.value = truck._powerTurbine;
 
                 Debug.Log(truck._power1+" , "+truck._power2+" , "+  truck._powerTurbine);
 
