@@ -287,12 +287,12 @@ public class DataController : MonoSingleton<DataController>
 			item.ShiftDuration = 0.5f;
 			item.ShiftUpRPm = 3000;
 			item.wheelInventoryinfo = _wheelinventory.ToList();
-			foreach (WheelInventory item2 in item.wheelInventoryinfo)
+			foreach (WheelInventory wheel in item.wheelInventoryinfo)
 			{
-				if (item2._wheelid == 1)
+				if (wheel._wheelid == 1)
 				{
-					item2._isbuy = true;
-					item2._isselected = true;
+					wheel._isbuy = true;
+					wheel._isselected = true;
 				}
 			}
 		}

@@ -17,9 +17,9 @@ public class DialScript : MonoSingleton<DialScript>
     public Image knob;
     GameData TruckData;
     [Range(1, 35)]
-    float fuel;
-    int val1;
-    float val2;
+    float level;
+    int fullLevel;
+    float percentPerLevel;
     int dieseloil, engineoil, gearoil;
 
     void Awake()
@@ -56,26 +56,26 @@ public class DialScript : MonoSingleton<DialScript>
         switch (Service)
         {
             case ServicesType.Fuel:
-                val1 = 16;
-                val2 = (float)100 / 16;
-                fuel = dieseloil;
+                fullLevel = 16;
+                percentPerLevel = (float)100 / 16;
+                level = dieseloil;
                 break;
 
             case ServicesType.Engine:
-                val1 = 23;
-                val2 = 4.34f;
-                fuel = engineoil;
+                fullLevel = 23;
+                percentPerLevel = 4.34f;
+                level = engineoil;
                 break;
 
             case ServicesType.Gear:
-                val1 = 35;
-                val2 = 2.85f;
-                fuel = gearoil;
+                fullLevel = 35;
+                percentPerLevel = 2.85f;
+                level = gearoil;
                 break;
         }
         // Maps the level so that the full value reads 100. Example for fuel: 12 gives (12 - 16) *
         // 6.25 + 100 = 75.
-        dialval = ((fuel - val1) * val2)+100f;
+        dialval = ((level - fullLevel) * percentPerLevel)+100f;
 
         // The floor of 7 is shown as 0%, so any level at or below it reads empty.
         dialval = Mathf.Clamp(dialval,7f,100f);
@@ -89,7 +89,7 @@ public class DialScript : MonoSingleton<DialScript>
 
         }
 
-        Debug.Log("Fuel  and  dial" + fuel + " " + dialval);
+        Debug.Log("Fuel  and  dial" + level + " " + dialval);
         // The needle angle is offset by 175 degrees; a 100% dial sits at -275 degrees on z.
         float euler = -(dialval + 175);
         // transform.rotation.x and .y are quaternion components, not Euler angles, so they are

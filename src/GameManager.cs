@@ -194,7 +194,7 @@ public class GameManager : MonoSingleton<GameManager>
         RDesc = DataController.Instance.GetRaceDetails(LevelID);
         inv = RDesc.IType;
 
-        bool _bool = false;
+        bool hasPart = false;
         TruckData._data = DataController.Instance.Get_Data();
 
         foreach (var item in TruckData._data)
@@ -205,54 +205,54 @@ public class GameManager : MonoSingleton<GameManager>
                 Debug.Log(inv+" inv ");
                 if (inv == InventoryType.None)
                 {
-                    _bool = true;
+                    hasPart = true;
                 }
                 else if (inv == InventoryType.Turbo_InterCooler)
                 {
-                    _bool = item._interCooler > 0;
+                    hasPart = item._interCooler > 0;
                 }
                 else if (inv == InventoryType.Fuel_Pump)
                 {
-                    _bool = item._pump > 0;
+                    hasPart = item._pump > 0;
                 }
                 else if (inv == InventoryType.Engine_Rod)
                 {
-                    _bool = item._Rods > 0;
+                    hasPart = item._Rods > 0;
                 }
                 else if (inv == InventoryType.Fuel_Injectors)
                 {
-                    _bool = item._injectors > 0;
+                    hasPart = item._injectors > 0;
                 }
                 else if (inv == InventoryType.Turbo_InterCooler)
                 {
-                    _bool = item._interCooler > 0;
+                    hasPart = item._interCooler > 0;
                 }
                 else if (inv == InventoryType.Fuel_Pump)
                 {
-                    _bool = item._pump > 0;
+                    hasPart = item._pump > 0;
                 }
                 else if (inv == InventoryType.Turbo_Turbo)
                 {
-                    _bool = item._Turbo > 0;
+                    hasPart = item._Turbo > 0;
                 }
                 else if (inv == InventoryType.Fuel_BDXTuner)
                 {
-                    _bool = item._BDXTuner > 0;
+                    hasPart = item._BDXTuner > 0;
                 }
                 else if (inv == InventoryType.Transmissions_Converter)
                 {
-                    _bool = item._Converter > 0;
+                    hasPart = item._Converter > 0;
                 }
             }
         }
-        Debug.Log(_bool);
-        return _bool;
+        Debug.Log(hasPart);
+        return hasPart;
     }
 
     bool CheckDayInventory()
     {
         System.DayOfWeek _Day = System.DateTime.Now.DayOfWeek;
-        bool _bool = false;
+        bool canEnter = false;
 
         TruckData._data = DataController.Instance.Get_Data();
 
@@ -262,28 +262,28 @@ public class GameManager : MonoSingleton<GameManager>
             {
                 if (_Day == System.DayOfWeek.Monday || _Day == System.DayOfWeek.Wednesday || _Day == System.DayOfWeek.Friday)
                 {
-                    _bool = true;
+                    canEnter = true;
                 }
                 else if (_Day == System.DayOfWeek.Tuesday)
                 {
-                    _bool = item._tc == TruckCategory.ProStock;
+                    canEnter = item._tc == TruckCategory.ProStock;
                 }
                 else if (_Day == System.DayOfWeek.Thursday)
                 {
-                    _bool = item._tc == TruckCategory.ProStreet;
+                    canEnter = item._tc == TruckCategory.ProStreet;
                 }
                 else if (_Day == System.DayOfWeek.Saturday)
                 {
-                    _bool = item._tc == TruckCategory.SuperStreet;
+                    canEnter = item._tc == TruckCategory.SuperStreet;
                 }
 
                 else if (_Day == System.DayOfWeek.Sunday)
                 {
-                    _bool = item._tc == TruckCategory.ProDiesel;
+                    canEnter = item._tc == TruckCategory.ProDiesel;
                 }
             }
         }
-        return _bool;
+        return canEnter;
     }
     public void Play()
     {

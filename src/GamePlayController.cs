@@ -426,15 +426,15 @@ public class GamePlayController : MonoSingleton<GamePlayController>
     }
 
     /// <summary>
-    /// Picks a random dummy out of 19, shifting it off index v so it differs from the player's
+    /// Picks a random dummy out of 19, shifting it off playerTruckIndex so it differs from the player's
     /// truck.
     /// </summary>
-    void InstantiateAIVehicle(int v)
+    void InstantiateAIVehicle(int playerTruckIndex)
     {
         int rand = UnityEngine.Random.Range(0, 19);
-        if (rand == v)
+        if (rand == playerTruckIndex)
         {
-            // If v is 18, rand becomes 19 and then wraps to 0.
+            // If playerTruckIndex is 18, rand becomes 19 and then wraps to 0.
             rand = rand + 1;
         }
         if(rand >= 19)

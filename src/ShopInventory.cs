@@ -21,7 +21,7 @@ public class ShopInventory : MonoSingleton<ShopInventory>
     /// Level of the part last shown by GetInformation. A value above 5 makes the price label read
     /// "Upgraded".
     /// </summary>
-    int finallengeth;
+    int shownLevel;
     public Text _PricaValue;
     public Text TruckName;
     public Text Points; // set from DataController
@@ -190,119 +190,119 @@ public class ShopInventory : MonoSingleton<ShopInventory>
         {
             case InventoryType.Engine_Manifold:
                 Upgrade(maniLevel);
-                finallengeth = maniLevel;
+                shownLevel = maniLevel;
                 _getPrice = UpgradeCost.ManifoldLevel[maniLevel];
                 break;
             case InventoryType.Engine_PipingKit:
                 Upgrade(pipingkit);
-                finallengeth = pipingkit;
+                shownLevel = pipingkit;
                 _getPrice = UpgradeCost.PipingLevel[pipingkit];
                 break;
             case InventoryType.Engine_Pistons:
                 Upgrade(Pistons);
-                finallengeth = Pistons;
+                shownLevel = Pistons;
                 _getPrice = UpgradeCost.PistonsLevel[Pistons];
                 break;
             case InventoryType.Engine_Rod:               
                 Upgrade(Rods);
-                finallengeth = Rods;
+                shownLevel = Rods;
                 _getPrice = UpgradeCost.RodLevel[Rods];
                 break;
             case InventoryType.Engine_Hads:
                 Upgrade(Head);
-                finallengeth = Head;
+                shownLevel = Head;
                 _getPrice = UpgradeCost.HeadLevel[Head];
                 break;
             case InventoryType.Engine_Cam:
                 Upgrade(Cam);
-                finallengeth = Cam;
+                shownLevel = Cam;
                 _getPrice = UpgradeCost.CamLevel[Cam];
                 break;
             case InventoryType.Turbo_Turbo:
                 Upgrade(Turbo);
-                finallengeth = Turbo;
+                shownLevel = Turbo;
                 _getPrice = UpgradeCost.TurboLevel[Turbo];
                 break;
             case InventoryType.Turbo_InterCooler:
                 Upgrade(interCooler);
-                finallengeth = interCooler;
+                shownLevel = interCooler;
                 _getPrice = UpgradeCost.InterCoolerLevel[interCooler];
                 break;
             
             case InventoryType.Turbo_EGR:
                 Upgrade(EGR);
-                finallengeth = EGR;
+                shownLevel = EGR;
                 _getPrice = UpgradeCost.EGR[EGR];
                 break;
             
             case InventoryType.Fuel_Water:
                 Upgrade(water);
-                finallengeth = water;
+                shownLevel = water;
                 _getPrice = UpgradeCost.WaterLevel[water];
                 break;
             case InventoryType.Fuel_Injectors:
                 Upgrade(injectors);
-                finallengeth = injectors;
+                shownLevel = injectors;
                 _getPrice = UpgradeCost.InjectorsLevel[injectors];
                 break;
             case InventoryType.Fuel_Pump:
                 Upgrade(pump);
-                finallengeth = pump;
+                shownLevel = pump;
                 _getPrice = UpgradeCost.PumpLevel[pump];
                 break;
             case InventoryType.Fuel_GTTuner:
                 Upgrade(GTTuner);
-                finallengeth = GTTuner;
+                shownLevel = GTTuner;
                 _getPrice = UpgradeCost.GtLevel[GTTuner];
                 break;
             case InventoryType.Fuel_BDXTuner:
                 Upgrade(BDXTuner);
-                finallengeth = BDXTuner;
+                shownLevel = BDXTuner;
                 _getPrice = UpgradeCost.BDXTunerLevel[BDXTuner];
                 break;
             case InventoryType.DriveTrain_Axles:
                 Upgrade(Axles);
-                finallengeth = Axles;
+                shownLevel = Axles;
                 _getPrice = UpgradeCost.AxlesLevel[Axles];
                 break;
             case InventoryType.DriveTrain_RearEnd:
                 Upgrade(RearEnd);
-                finallengeth = RearEnd;
+                shownLevel = RearEnd;
                 _getPrice = UpgradeCost.RearLevel[RearEnd];
                 break;
             case InventoryType.Transmissions_Converter:
                 Upgrade(Converter);
-                finallengeth = Converter;
+                shownLevel = Converter;
                 _getPrice = UpgradeCost.ConverterLevel[Converter];
                 break;
             case InventoryType.Transmissions_BilletShafts:
                 Upgrade(BilletShafts);
-                finallengeth = BilletShafts;
+                shownLevel = BilletShafts;
                 _getPrice = UpgradeCost.BilletLevel[BilletShafts];
                 break;
             case InventoryType.Transmissions_ValveBody:
                 Upgrade(ValveBody);
-                finallengeth = ValveBody;
+                shownLevel = ValveBody;
                 _getPrice = UpgradeCost.ValveBodyLevel[ValveBody];
                 break;
             case InventoryType.Transmissions_Transmission:
                 Upgrade(Transmissions);
-                finallengeth = Transmissions;
+                shownLevel = Transmissions;
                 _getPrice = UpgradeCost.TransmissionLevel[Transmissions];
                 break;
             case InventoryType.Suspensions_TractionBars:
                 Upgrade(TractionBars);
-                finallengeth = TractionBars;
+                shownLevel = TractionBars;
                 _getPrice = UpgradeCost.TranctionBarLevel[TractionBars];
                 break;
             case InventoryType.Suspensions_SolidSuspension:
                 Upgrade(SolidSuspensions);
-                finallengeth = SolidSuspensions;
+                shownLevel = SolidSuspensions;
                 _getPrice = UpgradeCost.SolidLevel[SolidSuspensions];
                 break;
         }
         // Levels above 5 skip the price lookup text and always show "Upgraded".
-        if (finallengeth <= 5)
+        if (shownLevel <= 5)
         {
             _PricaValue.text = _getPrice.ToString(); // Update the detail price from Data Controller
             // This cost value is displayed as the in-app price text instead of a coin amount.

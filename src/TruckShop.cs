@@ -24,7 +24,7 @@ public class TruckShop : MonoSingleton<TruckShop> {
     float PlayerXp;
     public Text Level;
     public string TruckTagPlacement;
-    int Dividevalue;
+    int PlayerLevel;
     public Text HeaderTruckName, TruckCategorytxt;
     public GameObject[] rearwheel;
     public Button[] TruckBtnsCategory;
@@ -66,10 +66,10 @@ public class TruckShop : MonoSingleton<TruckShop> {
         PlayerXp = MonoSingleton<DataController>.Instance.ReturnXP();
         Debug.Log(PlayerXp+" XP");
         // Whole levels: 100 XP per level, so 250 XP is level 2.
-        Dividevalue = (int)(PlayerXp / 100);
-        Level.text = (Dividevalue).ToString("00");
+        PlayerLevel = (int)(PlayerXp / 100);
+        Level.text = PlayerLevel.ToString("00");
         // Leaves the fraction of the current level as 0..1, e.g. 250 XP gives level 02 and 0.5.
-        PlayerXp = (PlayerXp - (Dividevalue * 100)) / 100;
+        PlayerXp = (PlayerXp - (PlayerLevel * 100)) / 100;
         // The remainder is below 1, so this holds only when it is exactly 0, that is XP is a whole
         // multiple of 100 such as 300.
         if (PlayerXp % 100 == 0)
@@ -88,35 +88,34 @@ public class TruckShop : MonoSingleton<TruckShop> {
 
     void CheckLevelForReward()
     {
-        int a = Dividevalue;
         // Levels not listed here or below (level 0) grant nothing; every level from 20 upward
         // repeats the 100-point reward.
-        if (a == 1 || a == 3 || a == 7 || a == 8 || a == 9
-            || a == 16 || a == 17 || a == 18 || a >= 20)
+        if (PlayerLevel == 1 || PlayerLevel == 3 || PlayerLevel == 7 || PlayerLevel == 8 || PlayerLevel == 9
+            || PlayerLevel == 16 || PlayerLevel == 17 || PlayerLevel == 18 || PlayerLevel >= 20)
         {
-            Message.instance.AppearMessage("Great Job.  You have leveled up to " + Dividevalue.ToString("00") + " Thanks for playing here is <b>100 Points </b> as a reward");
+            Message.instance.AppearMessage("Great Job.  You have leveled up to " + PlayerLevel.ToString("00") + " Thanks for playing here is <b>100 Points </b> as a reward");
             MonoSingleton<ShopInventory>.Instance.AddAmount(100);
         }
-        else if (a == 4 || a == 5 || a == 6
-            || a == 11 || a == 12 || a == 13 ||  a == 14 || a == 15)
+        else if (PlayerLevel == 4 || PlayerLevel == 5 || PlayerLevel == 6
+            || PlayerLevel == 11 || PlayerLevel == 12 || PlayerLevel == 13 ||  PlayerLevel == 14 || PlayerLevel == 15)
         {
-            Message.instance.AppearMessage("Great Job.  You have leveled up to " + Dividevalue.ToString("00") + " Thanks for playing  here is <b>125 Points</b> as a reward");
+            Message.instance.AppearMessage("Great Job.  You have leveled up to " + PlayerLevel.ToString("00") + " Thanks for playing  here is <b>125 Points</b> as a reward");
             MonoSingleton<ShopInventory>.Instance.AddAmount(125);
         }
-        else if (a == 2)
+        else if (PlayerLevel == 2)
         {
-            Message.instance.AppearMessage("Great Job.  You have leveled up to " + Dividevalue.ToString("00") + " Thanks for playing here is <b> American Force </b> as a reward ");
+            Message.instance.AppearMessage("Great Job.  You have leveled up to " + PlayerLevel.ToString("00") + " Thanks for playing here is <b> American Force </b> as a reward ");
             // Levels 2, 10 and 19 grant a truck instead of points, by truck id.
             RewardTruck(7);
         }
-        else if (a == 10)
+        else if (PlayerLevel == 10)
         {
-            Message.instance.AppearMessage("Great Job.  You have leveled up to " + Dividevalue.ToString("00") + " Thanks for playing here is <b>Dont Trip </b> as a reward ");
+            Message.instance.AppearMessage("Great Job.  You have leveled up to " + PlayerLevel.ToString("00") + " Thanks for playing here is <b>Dont Trip </b> as a reward ");
             RewardTruck(15);
         }
-        else if (a ==19)
+        else if (PlayerLevel ==19)
         {
-            Message.instance.AppearMessage("Great Job.  You have leveled up to " + Dividevalue.ToString("00") + " Thanks for playing here is  <b> American Joy </b>  as a reward ");
+            Message.instance.AppearMessage("Great Job.  You have leveled up to " + PlayerLevel.ToString("00") + " Thanks for playing here is  <b> American Joy </b>  as a reward ");
             RewardTruck(20);
         }
        
@@ -460,7 +459,7 @@ public class TruckShop : MonoSingleton<TruckShop> {
     public bool Check3Trucks()
     {
         Truck_data = MonoSingleton<DataController>.Instance.Truck_data;
-        bool _value = false;
+        bool anyOwned = false;
         foreach (TruckInventory truck in Truck_data._data)
         {
             // True if any of the three is owned; hides the bundle offer then.
@@ -469,12 +468,12 @@ public class TruckShop : MonoSingleton<TruckShop> {
                  if (truck._isbuy)
                      {
                          truck3IAp.SetActive(false);
-                         _value = true;
+                         anyOwned = true;
                     }
                 
             }
         }
-        return _value;
+        return anyOwned;
     }
 
     /// <summary>
