@@ -277,9 +277,9 @@ public class DataController : MonoSingleton<DataController>
 	{
 		foreach (TruckInventory item in Truck_data._data)
 		{
-			item.Fuel = 16;
-			item.EngineOil = 23;
-			item.GearOil = 35;
+			item.Fuel = ServiceController.FuelMax;
+			item.EngineOil = ServiceController.EngineOilMax;
+			item.GearOil = ServiceController.GearMax;
 			item.Damper = 5200;
 			item.MinEngineRpm = 550;
 			item.MaxEngineRPM = 4550;

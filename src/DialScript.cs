@@ -56,19 +56,19 @@ public class DialScript : MonoSingleton<DialScript>
         switch (Service)
         {
             case ServicesType.Fuel:
-                fullLevel = 16;
-                percentPerLevel = (float)100 / 16;
+                fullLevel = ServiceController.FuelMax;
+                percentPerLevel = (float)100 / ServiceController.FuelMax;
                 level = dieseloil;
                 break;
 
             case ServicesType.Engine:
-                fullLevel = 23;
+                fullLevel = ServiceController.EngineOilMax;
                 percentPerLevel = 4.34f;
                 level = engineoil;
                 break;
 
             case ServicesType.Gear:
-                fullLevel = 35;
+                fullLevel = ServiceController.GearMax;
                 percentPerLevel = 2.85f;
                 level = gearoil;
                 break;

@@ -11,9 +11,9 @@ public class ServiceController : MonoSingleton<ServiceController>
     /// Tank caps; a refill always sets the level straight to the cap, so 16 fuel means full
     /// whatever the starting level.
     /// </summary>
-    private const int FuelMax = 16;
-    private const int EngineOilMax = 23;
-    private const int GearMax = 35;
+    public const int FuelMax = 16;
+    public const int EngineOilMax = 23;
+    public const int GearMax = 35;
 
     private int CostAmount;
     public ServicesType _services { get; private set; }
