@@ -1,13 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-#region
-
-using System.Diagnostics;
-using Debug = UnityEngine.Debug;
-
-#endregion
-
 public class Message : MonoBehaviour
 {
     private float StopFadeAnim;
