@@ -426,8 +426,8 @@ public class GamePlayController : MonoSingleton<GamePlayController>
     }
 
     /// <summary>
-    /// Picks a random dummy out of 19, shifting it off playerTruckIndex so it differs from the player's
-    /// truck.
+    /// Picks a random dummy out of 19, shifting it off playerTruckIndex so it differs from the
+    /// player's truck.
     /// </summary>
     void InstantiateAIVehicle(int playerTruckIndex)
     {
